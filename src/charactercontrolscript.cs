@@ -469,8 +469,8 @@ public class charactercontrolscript : MonoBehaviour {
 			PlayerPrefs.SetInt ("Diamonds", PlayerPrefs.GetInt ("Diamonds") + 1);
 
 			GameObject diamonPlusObj = Instantiate (diamonPlus, new Vector3 (other.transform.position.x, other.transform.position.y, -1f), Quaternion.identity) as GameObject;
-			diamonPlus.GetComponent<DiamonPlus> ().isCombo = false;
-			diamonPlus.GetComponent<DiamonPlus> ().plusDiamonds = 1;
+			diamonPlusObj.GetComponent<DiamonPlus> ().isCombo = false;
+			diamonPlusObj.GetComponent<DiamonPlus> ().plusDiamonds = 1;
 
 			other.gameObject.GetComponent<Collider2D> ().enabled = false;
 		}
