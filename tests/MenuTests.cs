@@ -12,7 +12,7 @@ public class MenuTests
 	public void SplashFadesFromOneSecondAndLoadsTheMenuAtTwo()
 	{
 		Host.Boot();
-		SystemInfo.deviceModel = "Moto 360";
+		SystemInfo.deviceModel = "Watch 360";
 		Screen.orientation = ScreenOrientation.Portrait;
 		Host.Run(0.9f);
 		SpriteRenderer logo = GameObject.Find("logo").GetComponent<SpriteRenderer>();
@@ -29,7 +29,7 @@ public class MenuTests
 	public void TapLoadsTheMenuAtOnceAndLandscapeLeftSetsNoFlag()
 	{
 		Host.Boot();
-		SystemInfo.deviceModel = "Moto 360";
+		SystemInfo.deviceModel = "Watch 360";
 		Host.Tap(Host.Center);
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.False(PlayerPrefs.HasKey("ismoto360"));
