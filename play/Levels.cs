@@ -33,10 +33,11 @@ public static class Levels
 	static TextMesh Label(string name, Transform parent, string text)
 	{
 		GameObject g = Make(name, parent);
-		g.AddComponent<TextMesh>().text = text;
+		TextMesh label = g.AddComponent<TextMesh>();
+		label.text = text;
 		g.AddComponent<Renderer>();
 		g.AddComponent<ontopofbackground>();
-		return g.GetComponent<TextMesh>();
+		return label;
 	}
 
 	public static void BuildSplash()
