@@ -44,6 +44,9 @@ public class CharacterSelect : MonoBehaviour {
 		if(PlayerPrefs.GetString(gameObject.name).Equals("SELECTED")) {
 			myState = State.SELECTED;
 		}
+		if(PlayerPrefs.GetString(gameObject.name).Equals("DESELECTED")) {
+			myState = State.DEFAULT;
+		}
 			
 
 

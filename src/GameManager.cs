@@ -232,8 +232,7 @@ public class GameManager : MonoBehaviour {
 				pausegameUI.SetActive (false);
 				SoundManager.Instance.SetVolume (1f);
 			AnalyticsHandler.Instance.LogGameScene ("Gameover");
-			if (PlayerPrefs.GetInt ("GameoverCount") >= 3) {
-				PlayerPrefs.SetInt ("GameoverCount", 0);
+			if (PlayerPrefs.GetInt ("GameoverCount") % 3 == 0) {
 
 				if(!PlayerPrefs.GetString("RemoveAds").Equals("true"))
 				{

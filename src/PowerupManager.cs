@@ -18,6 +18,7 @@ public class PowerupManager : MonoBehaviour {
 
 	public bool isShieldPowerup;
 	public bool isDashPowerup;
+	public bool isGhostPowerup;
 	public bool isComboPowerup25x;
 	public bool isComboPowerup50x;
 	public float powerupTime = 5f;
@@ -34,6 +35,7 @@ public class PowerupManager : MonoBehaviour {
 			player.ActivateDash ();
 			break;
 		case PowerupType.GHOST:
+			isGhostPowerup = true;
 			player.ActivateGhostMode ();
 			break;
 		case PowerupType.COMBO25X:
@@ -54,6 +56,7 @@ public class PowerupManager : MonoBehaviour {
 			player.DeActivateDash ();
 			break;
 		case PowerupType.GHOST:
+			isGhostPowerup = false;
 			player.DeActivateGhostMode ();
 			break;
 		case PowerupType.COMBO25X:

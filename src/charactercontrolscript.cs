@@ -217,6 +217,10 @@ public class charactercontrolscript : MonoBehaviour {
 	void DecreaseProgressBarVal ()
 	{
         // Drains one unit per second, so a full bar of 5 empties in 5 seconds.
+        if (slowTimeReached)
+        {
+            slowProgBarVal = 5;
+        }
         slowProgBarVal-= Time.deltaTime;
         if (slowProgBarVal <= 0)
         {
@@ -262,7 +266,9 @@ public class charactercontrolscript : MonoBehaviour {
 		isslower = false;
 		GetComponent<SpriteRenderer> ().sprite = Faster;
 		heatontop.gameObject.SetActive (true);
-		setcollisiontrue ();
+		if (!PowerupManager.Instance.isGhostPowerup) {
+			setcollisiontrue ();
+		}
 		GetComponent<Animator>().SetBool("slow",false);
 	}
 	
@@ -351,9 +357,9 @@ public class charactercontrolscript : MonoBehaviour {
 	}
 
 	public void ActivateGhostMode() {
-		// Ghost mode, setcollisionfalse and setcollisiontrue all toggle the same layer pair. Any
-		// call to setcollisiontrue, such as the end of the slow period, turns collisions back on
-		// for all of them.
+		// Ghost mode, setcollisionfalse and setcollisiontrue all toggle the same layer pair. The end
+		// of the slow period leaves it alone while ghost mode lasts; any other call to
+		// setcollisiontrue turns collisions back on for all of them.
 		Physics2D.IgnoreLayerCollision(9, 8, true);
 		gameObject.GetComponent<Animator> ().Play ("GhostAnim");
 		Debug.Log ("Ghost Mode Activated");

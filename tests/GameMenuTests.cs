@@ -93,6 +93,7 @@ public class GameMenuTests
 			GameManager.Instance.Restart();
 			Host.Run(0.5f);
 		}
+		Assert.Equal(6, PlayerPrefs.GetInt("GameoverCount"));
 	}
 
 	[Fact]

@@ -86,5 +86,8 @@ public class MenuTests
 		Assert.True(GameObject.Find("Pilot") == null && GameObject.Find("Alien") == null);
 		Assert.True(GameManager.Instance.isGameStarted);
 		Assert.Equal(7.5f, player.GetComponent<Rigidbody2D>().velocity.x);
+		GameManager.Instance.GoToMainMenu();
+		Host.Run(Host.Frame);
+		Assert.Equal("Robot", PlayerPrefs.GetString("SELECTEDPLAYER"));
 	}
 }

@@ -51,6 +51,12 @@ public class PlayTests
 		Assert.InRange(control.slowProgressBar.fillAmount, 0.1f, 0.3f);
 		Host.Run(4.5f);
 		Assert.Equal(Color.white, control.slowProgressBar.color);
+		Input.mousePosition = Host.Center + new Vector3(100f, 0f, 0f);
+		Host.Run(1f);
+		Assert.InRange(control.slowProgressBar.fillAmount, 0.75f, 0.85f);
+		Input.mousePosition = Host.Center + new Vector3(-100f, 0f, 0f);
+		Host.Run(1.5f);
+		Assert.Equal(Color.white, control.slowProgressBar.color);
 		Host.Run(1f);
 		Assert.Equal(Color.red, control.slowProgressBar.color);
 		Assert.Equal(Fast + 2.75f, control.velx);
