@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class loadmainscene : MonoBehaviour {
 	
-	bool aplhs;
+	bool fading;
 	// Use this for initialization
 	void Start () {
 		char[] delimiterChars = {' ', ','};
@@ -24,14 +24,14 @@ public class loadmainscene : MonoBehaviour {
 	}
 
 	void startfading(){
-		aplhs = true;
+		fading = true;
 	}
 
 	void loadscene(){
 		Application.LoadLevel (Application.loadedLevel + 1);		
 	}
 	void Update(){
-		if (aplhs) {
+		if (fading) {
 			GetComponent<SpriteRenderer> ().color = new Color (GetComponent<SpriteRenderer> ().color.r, GetComponent<SpriteRenderer> ().color.g, GetComponent<SpriteRenderer> ().color.b, GetComponent<SpriteRenderer> ().color.a - 0.02f);
 		}
 		if (Input.GetMouseButtonDown (0)) {
