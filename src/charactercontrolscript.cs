@@ -103,11 +103,11 @@ public class charactercontrolscript : MonoBehaviour {
 					// prevpos is set only on press, so vely follows the offset from the press
 					// point, not each frame's motion. For example, 200 px above it with veldevider
 					// 100 gives vely 2.
-					vely = (((Input.mousePosition.y - prevpos.y)))/veldevider;
+					vely = (Input.mousePosition.y - prevpos.y)/veldevider;
 				} else if (prevpos.y > Input.mousePosition.y) {
 					movingup = false;
 					movingdown = true;
-					vely = -1*(((prevpos.y-Input.mousePosition.y)))/veldevider;
+					vely = -1*(prevpos.y-Input.mousePosition.y)/veldevider;
 				}
 
 				// On these two device models horizontal drag is ignored and only vertical steering
@@ -319,7 +319,7 @@ public class charactercontrolscript : MonoBehaviour {
 		}
 
         // Turns the sprite to face its direction of travel.
-        transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, Mathf.Rad2Deg * Mathf.Atan2((float)myRb.velocity.y, (float)myRb.velocity.x)));
+        transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, Mathf.Rad2Deg * Mathf.Atan2(myRb.velocity.y, myRb.velocity.x)));
 	}
 
 	//Power up abilities

@@ -48,11 +48,11 @@ public class obstaclespawningscrpit : MonoBehaviour {
             {
                 if (PowerupManager.Instance.isComboPowerup25x)
                 {
-                    score = score + (int)((playertrans.GetComponent<charactercontrolscript>().velx * 25));
+                    score = score + (int)(playertrans.GetComponent<charactercontrolscript>().velx * 25);
                 }
                 else if (PowerupManager.Instance.isComboPowerup50x)
                 {
-                    score = score + (int)((playertrans.GetComponent<charactercontrolscript>().velx * 50));
+                    score = score + (int)(playertrans.GetComponent<charactercontrolscript>().velx * 50);
                 }
                 else
                 {
