@@ -44,8 +44,6 @@ public class followtheplayer : MonoBehaviour {
                 }
             }
 
-            float prevVel = velocity.x;
-
             // The camera x eases toward 4.5 units ahead of the player, and y is left where it is.
             xpos = Mathf.SmoothDamp(thistransform.position.x, target.position.x + 4.5f, ref velocity.x, smoothTimex);
 
