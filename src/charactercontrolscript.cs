@@ -26,11 +26,11 @@ public class charactercontrolscript : MonoBehaviour {
     public Image slowProgressBar;
     public float slowProgBarVal;
 
-	private float timeStamp = 0.35f;
+	private float comboWindow = 0.35f;
 	/// <summary>
 	/// Static, so every instance shares one ring-combo timing window.
 	/// </summary>
-	private static float lastTime = 0;
+	private static float comboWindowEnd = 0;
     private bool slowTimeReached = false;
     private bool isRedProgressBar = false;
 	private bool moving;
@@ -435,10 +435,10 @@ public class charactercontrolscript : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter2D(Collider2D other){
-		// A ring counts toward the combo only within 0.35 s of the previous trigger. lastTime is
+		// A ring counts toward the combo only within 0.35 s of the previous trigger. comboWindowEnd is
 		// refreshed by every trigger, and a trigger after the window resets the combo. From the
 		// 10th chained ring on, each ring adds a diamond.
-		if (other.tag.Equals ("Ring") && Time.time < lastTime) {
+		if (other.tag.Equals ("Ring") && Time.time < comboWindowEnd) {
 			ringCombo++;
 
 			if (ringCombo >= 10) {
@@ -461,14 +461,14 @@ public class charactercontrolscript : MonoBehaviour {
 				other.gameObject.GetComponent<Collider2D> ().enabled = false;
 				Debug.Log ("Combo: " + ringCombo);
 			}
-		} else if (Time.time > lastTime) {
+		} else if (Time.time > comboWindowEnd) {
 			comboText.text = string.Empty;
 			comboText.fontSize = 30;
 			comboText.gameObject.SetActive (false);
 			ringCombo = 0;
 			diamonds = 0;
 		}
-		lastTime = Time.time + timeStamp;
+		comboWindowEnd = Time.time + comboWindow;
 
 		if (other.tag.Equals ("GoldenRing")) {
 			// A golden ring always adds one stored diamond, whatever the combo state.
